@@ -1,0 +1,49 @@
+using UnityEngine;
+
+namespace SwingJump
+{
+    public class GamePlay : MonoBehaviour
+    {
+        [SerializeField] private Character character;
+        private int step = 1;
+        private int distance;
+
+        void Start() {
+
+        }
+
+        public void GameStart() {
+            character.PlayStart();
+        }
+
+        // Update is called once per frame
+        void Update() {
+        
+        }
+
+        /// <summary>
+        /// Changing the stage restarts the character's play for that stage.
+        /// </summary>
+        private void SetStep(int step) {
+            this.step = step;
+            character.PlayStart();
+        }
+
+        public int GetStep() {
+            return step;
+        }
+
+        public int GetDistance() {
+            return distance;
+        }
+
+        /// <summary>
+        /// Each finished shoe flight advances one stage and starts the next round.
+        /// </summary>
+        public void OnShoesFlyEnd() {
+            step += 1;
+            GameStart();
+        }
+    }
+
+}
