@@ -1,0 +1,9 @@
+namespace Play.Scenes
+{
+    public static class Neolttwigi
+    {
+        public static void Build()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Play.Scenes
+{
+    public static class Quiz
+    {
+        public static void Build()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Play.Scenes
+{
+    public static class RedBean
+    {
+        public static void Build()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Play.Scenes
+{
+    public static class SongpyeonEating
+    {
+        public static void Build()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Play.Scenes
+{
+    public static class SongpyeonMaking
+    {
+        public static void Build()
+        {
+        }
+    }
+}

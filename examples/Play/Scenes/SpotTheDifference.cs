@@ -1,0 +1,9 @@
+namespace Play.Scenes
+{
+    public static class SpotTheDifference
+    {
+        public static void Build()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Play.Scenes
+{
+    public static class SwingJump
+    {
+        public static void Build()
+        {
+        }
+    }
+}

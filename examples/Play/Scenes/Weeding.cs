@@ -1,0 +1,9 @@
+namespace Play.Scenes
+{
+    public static class Weeding
+    {
+        public static void Build()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Play.Scenes
+{
+    public static class YutDivination
+    {
+        public static void Build()
+        {
+        }
+    }
+}
