@@ -25,4 +25,30 @@ look");
         Assert.Contains("MaxComboText: 최대 연속 제기차기 횟수 : 1회", output);
         Assert.EndsWith("> look\nScoreText: 0\n", output);
     }
+
+    [Fact]
+    public void MissedKickAndDropCostAHeartAndReturnKicksWithoutScore()
+    {
+        string output = Host.Play("JegiKick", @"
+click OnStartButton
+press Space
+wait 4
+where Heart3
+press Return
+wait 0.5
+where Jegi
+look");
+        Assert.Contains("> where Heart3\nerror: no active object Heart3", output);
+        Assert.Contains("> press Return\ndistanceFactor : 0", output);
+        Assert.DoesNotContain("Jegi at (0, 200)", output);
+        Assert.EndsWith("> look\nScoreText: 0\n", output);
+    }
+
+    [Fact]
+    public void ManualButtonOpensTheManual()
+    {
+        string output = Host.Play("JegiKick", "where ManualImage\nclick OnManualButton\nwhere ManualImage");
+        Assert.EndsWith("> where ManualImage\nManualImage at (0, 0) size (1200, 800) sprite manual_pc\n", output);
+        Assert.Contains("> where ManualImage\nerror: no active object ManualImage", output);
+    }
 }
