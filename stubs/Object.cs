@@ -69,8 +69,9 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
-            var found = new List<T>();
-            Collect(transform, includeInactive, found);
+            // The object itself is searched even when inactive; includeInactive is about its children.
+            var found = new List<T>(components.Where(c => !c.destroyed).OfType<T>());
+            foreach (Transform child in transform.children.ToList()) Collect(child, includeInactive, found);
             return found.ToArray();
         }
         static void Collect<T>(Transform t, bool includeInactive, List<T> found)
