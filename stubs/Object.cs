@@ -69,14 +69,16 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
-            // The object itself is searched even when inactive; includeInactive is about its children.
+            // The object itself is searched even when inactive; includeInactive is about its children,
+            // and a child counts as active when it and its parents up to this object are (the quiz fills
+            // its answer labels while its panel is still hidden).
             var found = new List<T>(components.Where(c => !c.destroyed).OfType<T>());
             foreach (Transform child in transform.children.ToList()) Collect(child, includeInactive, found);
             return found.ToArray();
         }
         static void Collect<T>(Transform t, bool includeInactive, List<T> found)
         {
-            if (!includeInactive && !t.gameObject.activeInHierarchy) return;
+            if (!includeInactive && (t.gameObject.destroyed || !t.gameObject.activeSelf)) return;
             found.AddRange(t.gameObject.components.Where(c => !c.destroyed).OfType<T>());
             foreach (Transform child in t.children.ToList()) Collect(child, includeInactive, found);
         }

@@ -45,6 +45,9 @@ namespace Quiz
             for (int i = 0; i < answerItems.Length; i++)
             {
                 var index = i;
+                // Cleared first: QuizStart runs on every start, and a listener left from the last
+                // round would check one click twice.
+                answerItems[index].onClick.RemoveAllListeners();
                 // Each button passes whatever text it shows when clicked, so answers are matched
                 // by text, not by position.
                 answerItems[index].onClick.AddListener(() => CheckAnswer(answerItems[index].GetComponentInChildren<TextMeshProUGUI>().text));

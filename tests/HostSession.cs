@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Linq;
+using Play;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One host kept open between batches of commands, so that a test can look at the scene between them;
+/// each batch returns what it printed.
+/// </summary>
+public sealed class HostSession : IDisposable
+{
+    readonly TextWriter console = Console.Out;
+    readonly StringWriter output = new StringWriter();
+    readonly Host host;
+
+    public HostSession(string game, int seed = 0, string platform = null)
+    {
+        Console.SetOut(output);
+        try { host = new Host(game, seed, platform); }
+        catch { Console.SetOut(console); throw; }
+    }
+
+    /// <summary>What the scene's first frame printed.</summary>
+    public string Opening => output.ToString();
+
+    public string Run(string commands)
+    {
+        int start = output.GetStringBuilder().Length;
+        foreach (string line in commands.Split('\n')) host.Execute(line);
+        return output.ToString().Substring(start);
+    }
+
+    /// <summary>The first active object of that name, or null.</summary>
+    public static GameObject Find(string name) => Host.Active().FirstOrDefault(go => go.name == name);
+
+    /// <summary>The text that the active object of that name shows.</summary>
+    public static string TextOf(string name)
+    {
+        GameObject go = Find(name);
+        Assert(go != null, "no active object " + name);
+        return go.GetComponent<TMP_Text>()?.text ?? go.GetComponent<Text>()?.text;
+    }
+
+    public static bool IsActive(string name) => Find(name) != null;
+
+    static void Assert(bool condition, string message) { if (!condition) throw new InvalidOperationException(message); }
+
+    public void Dispose() => Console.SetOut(console);
+}
