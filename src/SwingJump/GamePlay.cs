@@ -37,6 +37,11 @@ namespace SwingJump
             return distance;
         }
 
+        // 마지막으로 날린 신발의 거리
+        public void SetDistance(int distance) {
+            this.distance = distance;
+        }
+
         /// <summary>
         /// Each finished shoe flight advances one stage and starts the next round.
         /// </summary>

@@ -15,6 +15,7 @@ namespace SwingJump
         private bool isMoving = true;
         private Vector2 velocity;
         private float currentTime = 0f;
+        private Vector2 startPosition; // 발사 위치
 
         private void Awake()
         {
@@ -25,6 +26,7 @@ namespace SwingJump
         public void Initialize(Vector2 initialVelocity)
         {
             velocity = initialVelocity;
+            startPosition = rectTransform.anchoredPosition;
             isMoving = true;
         }
 
@@ -43,6 +45,8 @@ namespace SwingJump
             {
                 isMoving = false;
                 velocity = Vector2.zero;
+                // 발사 위치에서 날아간 가로 거리를 캔버스 단위 정수로 넘긴다
+                GameManager.instance.playPanel.SetDistance(Mathf.FloorToInt(Mathf.Abs(rectTransform.anchoredPosition.x - startPosition.x)));
                 // The method is looked up by name, so renaming OnShoesFlyEnd silently stops the
                 // callback. Since isMoving is now false, this is scheduled only once.
                 Invoke("OnShoesFlyEnd", 3);

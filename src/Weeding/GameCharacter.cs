@@ -98,6 +98,8 @@ namespace Weeding
 
       // 'PlayAni' 애니메이션 처음부터 재생
       animator.Play("PlayAni", -1, 0);
+      // 베는 동작이 시작될 때 닿아 있는 잡초를 벤다
+      OnCuttingWeed();
 
       // 애니메이션 재생이 완료될 때까지 대기
       yield return new WaitForSeconds(animator.GetCurrentAnimatorStateInfo(0).length);

@@ -49,6 +49,7 @@ namespace Weeding
             character.ResetPosition();    
             resultPanel.gameObject.SetActive(false);
             currentStage = 1;
+            totalSuccessTime = 0;
             SetupStage();
         }
         void ClearWeeds()
