@@ -1,10 +1,7 @@
 using System;
 using System.IO;
-using System.Linq;
 using Play;
-using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// One host kept open between batches of commands, so that a test can look at the scene between them;
@@ -34,14 +31,14 @@ public sealed class HostSession : IDisposable
     }
 
     /// <summary>The first active object of that name, or null.</summary>
-    public static GameObject Find(string name) => Host.Active().FirstOrDefault(go => go.name == name);
+    public static GameObject Find(string name) => Host.Find(name);
 
     /// <summary>The text that the active object of that name shows.</summary>
     public static string TextOf(string name)
     {
         GameObject go = Find(name);
         Assert(go != null, "no active object " + name);
-        return go.GetComponent<TMP_Text>()?.text ?? go.GetComponent<Text>()?.text;
+        return Host.TextOf(go);
     }
 
     public static bool IsActive(string name) => Find(name) != null;

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Play;
 using RedBeanGame;
 using Xunit;
@@ -59,17 +57,10 @@ look");
     [Fact]
     public void ZeroShakeCountAsksForThirty()
     {
-        TextWriter console = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        try
-        {
-            var host = new Host("RedBean");
-            RedBeanGameManager.instance.cook_shake_count = 0;
-            foreach (string line in (Step4 + "look").Split('\n')) host.Execute(line);
-        }
-        finally { Console.SetOut(console); }
-        Assert.Contains("maxShakeCount : 30", output.ToString());
-        Assert.Contains("Text_Guide: 팥죽을 30번 저으면\\n다음으로 넘어가요.\nText_ShakeCount: 00\nText_TargetCount: 30회\n", output.ToString());
+        using var session = new HostSession("RedBean");
+        RedBeanGameManager.instance.cook_shake_count = 0;
+        string output = session.Run(Step4 + "look");
+        Assert.Contains("maxShakeCount : 30", output);
+        Assert.Contains("Text_Guide: 팥죽을 30번 저으면\\n다음으로 넘어가요.\nText_ShakeCount: 00\nText_TargetCount: 30회\n", output);
     }
 }

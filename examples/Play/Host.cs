@@ -75,7 +75,7 @@ namespace Play
                 switch (a[0])
                 {
                     case "click":
-                        GameObject target = Active().FirstOrDefault(go => go.name == a[1]);
+                        GameObject target = Find(a[1]);
                         if (target == null) { Console.WriteLine("error: no active object " + a[1]); return; }
                         Vector2? point = a.Length >= 4 ? new Vector2(Number(a[2]), Number(a[3])) : (Vector2?)null;
                         string error = Engine.Click(target, point);
@@ -130,7 +130,10 @@ namespace Play
             return result;
         }
 
-        static string TextOf(GameObject go) => go.GetComponent<Text>()?.text ?? go.GetComponent<TMP_Text>()?.text;
+        /// <summary>The first active object of that name, or null.</summary>
+        public static GameObject Find(string name) => Active().FirstOrDefault(go => go.name == name);
+
+        public static string TextOf(GameObject go) => go.GetComponent<Text>()?.text ?? go.GetComponent<TMP_Text>()?.text;
 
         void Look()
         {

@@ -46,10 +46,7 @@ namespace Play.Scenes
             result.distanceText = Text("DistanceText", resultObject.transform, "", 0, 100);
             Button("OnResetButton", resultObject.transform, () => manager.OnResetButton(), 0, -200);
 
-            GameObject manual = Panel("Manual", canvas.transform);
-            var menual = Image("ManualImage", manual.transform, 0, 0, 1200, 800).gameObject.AddComponent<UIMenual>();
-            menual.pc_sprites = Sprite("manual_pc", 1200, 800);
-            menual.web_sprites = Sprite("manual_web", 1200, 800);
+            GameObject manual = Manual(canvas.transform);
 
             manager = new GameObject("GameManager").AddComponent<GameManager>();
             manager.introPanel = intro;

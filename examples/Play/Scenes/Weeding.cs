@@ -60,10 +60,7 @@ namespace Play.Scenes
             result.totalTimeText = Tmp("TotalTimeText", resultObject.transform, "", 0, 100);
             Button("OnHomeButton", resultObject.transform, () => result.OnHomeButton(), 0, -200);
 
-            GameObject manual = Panel("Manual", canvas);
-            var menual = Image("ManualImage", manual.transform, 0, 0, 1200, 800).gameObject.AddComponent<UIMenual>();
-            menual.pc_sprites = Sprite("manual_pc", 1200, 800);
-            menual.web_sprites = Sprite("manual_web", 1200, 800);
+            GameObject manual = Manual(canvas);
 
             manager = new GameObject("GameManager").AddComponent<GameManaager>();
             manager.introPanel = intro;
