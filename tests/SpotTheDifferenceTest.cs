@@ -52,9 +52,11 @@ public class SpotTheDifferenceTest
     [Fact]
     public void NextStartShowsTheOtherStage()
     {
-        string output = Host.Play("SpotTheDifference", ThreeWrong + "where Picture_Main\nwait 1\nclick OnReStartButton\nclick OnStartButton\nwhere Picture_Main\nwhere Active");
+        string output = Host.Play("SpotTheDifference", "click OnStartButton\nclick Picture_Main\nclick Picture_Main\nclick Checker_0\nclick Checker_1\nclick Checker_2\nwhere Picture_Main\nwait 1\nclick OnReStartButton\nclick OnStartButton\nwhere Picture_Main\nwhere Active\nwait 0.1\nlook");
         Assert.Contains("sprite Stage1_Main\n", output);
         Assert.Contains("sprite Stage2_Main\n", output);
-        Assert.EndsWith("size (780, 700) sprite Stage" + (output.Contains("Stage1_Main\n> wait") ? "2" : "1") + "_Main\n> where Active\nActive at (-800, 450) size (80, 80) sprite Active\nActive at (-700, 450) size (80, 80) sprite Active\nActive at (-600, 450) size (80, 80) sprite Active\n", output);
+        Assert.Contains("size (780, 700) sprite Stage" + (output.Contains("Stage1_Main\n> wait") ? "2" : "1") + "_Main\n> where Active\nActive at (-800, 450) size (80, 80) sprite Active\nActive at (-700, 450) size (80, 80) sprite Active\nActive at (-600, 450) size (80, 80) sprite Active\n> wait", output);
+        // the last round was cleared at 3/3 with one life left; the new one opens at 0/3 with all three
+        Assert.Contains("ScoreText: 0/3\n", output);
     }
 }

@@ -48,6 +48,9 @@ wait 3
 click OnResultButton
 look
 click OnResetButton
+look
+click OnStartButton
+click OnResultButton
 look");
         // Space does nothing before the swing starts; the canvas eases opposite the character
         Assert.Contains("> where Shoes\nerror: no active object Shoes\n> where World\nWorld at (91.9, 22.97)", output);
@@ -61,7 +64,9 @@ look");
         // the second lands 1277.9 from its launch point: the result shows that one, in whole units
         Assert.Contains("Shoes at (1277.9, -501.61)", output);
         Assert.Contains("StageText: Stage 3\nDistanceText: 1277m만큼 신발을 날렸어요!\n[OnResetButton]", output);
-        Assert.EndsWith("> look\nTitle: 그네뛰기\n[OnStartButton]\n[OnManualButton]\n", output);
+        Assert.Contains("> look\nTitle: 그네뛰기\n[OnStartButton]\n[OnManualButton]\n", output);
+        // a new game starts again at stage 1 with no distance
+        Assert.EndsWith("StageText: Stage 1\nDistanceText: 0m만큼 신발을 날렸어요!\n[OnResetButton]\n", output);
     }
 
     [Fact]

@@ -146,6 +146,13 @@ look");
     }
 
     [Fact]
+    public void ClosingTheManualLetsTheClockRun()
+    {
+        string output = Host.Play("Weeding", "click OnManualButton\nclick CloseManual\nclick OnStartButton\nwait 1\nlook");
+        Assert.EndsWith("> look\nStageText: 1단계\nTimeText: 02 : 58\n[OnHomeButton]\n", output);
+    }
+
+    [Fact]
     public void CharacterMovesWithArrowsOrWasdWithinItsBoundsUntilTheStageEnds()
     {
         string output = Host.Play("Weeding", @"

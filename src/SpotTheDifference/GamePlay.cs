@@ -80,6 +80,14 @@ namespace SpotTheDifference
             remainingTime = totalGameTime;
             StartCoroutine(GameTimer());
             LoadStagePrefab();
+            StartCoroutine(ShowStageScore());
+        }
+
+        private IEnumerator ShowStageScore()
+        {
+            // The new picture's Start fills its spot list, so the reset count is shown a frame later.
+            yield return null;
+            UpdateScoreText(currentScore);
         }
 
         private void LoadStagePrefab()

@@ -13,7 +13,8 @@ namespace SwingJump
         }
 
         public void GameStart() {
-            character.PlayStart();
+            distance = 0;
+            SetStep(1);
         }
 
         // Update is called once per frame
@@ -46,8 +47,7 @@ namespace SwingJump
         /// Each finished shoe flight advances one stage and starts the next round.
         /// </summary>
         public void OnShoesFlyEnd() {
-            step += 1;
-            GameStart();
+            SetStep(step + 1);
         }
     }
 

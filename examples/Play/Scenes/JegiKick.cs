@@ -35,6 +35,7 @@ namespace Play.Scenes
             Button("OnResetButton", resultObject.transform, () => manager.OnResetButton(), 0, -200);
 
             GameObject manual = Manual(canvas);
+            Button("CloseManual", manual.transform, () => manual.SetActive(false), 0, -450);
 
             manager = new GameObject("GameManager").AddComponent<GameManager>();
             manager.introPanel = intro;

@@ -38,7 +38,7 @@ namespace Play.Scenes
             gamePlay.gameTimerText = Tmp("GameTimerText", play.transform, "", 0, 400);
             GameObject scoreBox = Image("ScoreBox", play.transform, 700, 450, 200, 80).gameObject;
             scoreBox.AddComponent<Animator>();
-            gamePlay.currentScoreText = Tmp("ScoreText", scoreBox.transform, "0/3");
+            gamePlay.currentScoreText = Tmp("ScoreText", scoreBox.transform);
 
             GameObject prefabs = Obj("Prefabs");
             prefabs.SetActive(false);

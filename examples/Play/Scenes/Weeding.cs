@@ -61,6 +61,7 @@ namespace Play.Scenes
             Button("OnHomeButton", resultObject.transform, () => result.OnHomeButton(), 0, -200);
 
             GameObject manual = Manual(canvas);
+            Button("CloseManual", manual.transform, () => manual.SetActive(false), 0, -450);
 
             manager = new GameObject("GameManager").AddComponent<GameManaager>();
             manager.introPanel = intro;

@@ -48,6 +48,7 @@ namespace Play.Scenes
             Button("OnResetButton", resultPanel.transform, () => manager.OnResetButton(), 0, -300);
 
             GameObject manual = Manual(canvas);
+            Button("CloseManual", manual.transform, () => manual.SetActive(false), 0, -450);
 
             manager = new GameObject("GameManaager").AddComponent<GameManaager>();
             manager.introPanel = intro;
