@@ -130,6 +130,10 @@ public class QuizTest
         Assert.Equal("1", TextOf("QuestionNo"));
         Assert.Equal(firstQuestion, TextOf("QuestionText"));
         Assert.False(IsActive("AnswerText"));
+
+        Answer(session, Times(10, true));
+        Assert.Equal("100", TextOf("ScoreText"));
+        Assert.Equal("총 10개를 맞쳤어요!", TextOf("CorrectCountText"));
     }
 
     [Fact]

@@ -111,6 +111,11 @@ namespace Quiz
         {
             answerCount++;
         }
+
+        public void ResetAnswer()
+        {
+            answerCount = 0;
+        }
     }
 
     // JSON 파싱을 위한 헬퍼 클래스

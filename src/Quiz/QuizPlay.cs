@@ -150,6 +150,7 @@ namespace Quiz
 
         public void OnRestartButton()
         {
+            quizManager.ResetAnswer();
             OnStart();
         }
 
