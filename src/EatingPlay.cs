@@ -102,6 +102,12 @@ public class EatingPlay : MonoBehaviour
         }
 
         playTime -= Time.deltaTime;
+        // At zero the round ends: the time stays at 00:00 and spawning stops.
+        if (playTime <= 0f)
+        {
+            playTime = 0f;
+            gameStarted = false;
+        }
 
         // For example, a playTime of 75.4 gives 1 minute and 15 seconds, shown as "01:15".
         int minutes = Mathf.FloorToInt(playTime / 60f);

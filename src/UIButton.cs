@@ -62,6 +62,7 @@ public class UIButton : MonoBehaviour,
     {
         // Resets the look each time the button is re-enabled, so a hidden button does not return
         // stuck in a hover or pressed state.
+        isPressed = false;
         SetNormalState();
     }
 

@@ -259,6 +259,7 @@ namespace UnityStandIn
         }
 
         internal static void Invoke(MonoBehaviour owner, string name, float delay) => invokes.Add((owner, name, time + delay));
+        internal static void CancelInvoke(MonoBehaviour owner) => invokes.RemoveAll(i => i.owner == owner);
 
         // ---- the frame ----
 

@@ -127,6 +127,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) => Engine.StartCoroutine(this, methodName);
         public void StopAllCoroutines() => Engine.StopCoroutines(this);
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
+        public void CancelInvoke() => Engine.CancelInvoke(this);
     }
 
     public class Transform : Component, IEnumerable

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Play;
 using UnityEngine;
+using UnityStandIn;
 
 /// <summary>
 /// One host kept open between batches of commands, so that a test can look at the scene between them;
@@ -42,6 +43,17 @@ public sealed class HostSession : IDisposable
     }
 
     public static bool IsActive(string name) => Find(name) != null;
+
+    /// <summary>Builds a game with one panel saved hidden, so its scripts start only once it is shown, and runs a frame.</summary>
+    public static void BuildWithHidden(string game, string panel)
+    {
+        Engine.Reset(0);
+        Engine.BeginScene();
+        Host.Games[game]();
+        Find(panel).SetActive(false);
+        Engine.EndScene();
+        Engine.Frame(Host.FrameTime);
+    }
 
     static void Assert(bool condition, string message) { if (!condition) throw new InvalidOperationException(message); }
 

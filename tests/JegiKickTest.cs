@@ -45,6 +45,15 @@ look");
     }
 
     [Fact]
+    public void StartWorksWhenThePlayPanelIsSavedHidden()
+    {
+        // Hidden in the scene, the character has not started when start is first pressed.
+        HostSession.BuildWithHidden("JegiKick", "Play");
+        UnityEngine.Object.FindObjectOfType<global::JegiKick.GameManager>().OnStartButton();
+        Assert.Equal("0", HostSession.TextOf("ScoreText"));
+    }
+
+    [Fact]
     public void ManualButtonOpensTheManual()
     {
         string output = Host.Play("JegiKick", "where ManualImage\nclick OnManualButton\nwhere ManualImage");

@@ -37,7 +37,7 @@ public class NeolttwigiTest
     {
         string output = Host.Play("Neolttwigi", FiveSuccesses);
         Assert.Contains("현재 점수: 200\n", output);
-        Assert.Contains("ScoreText: 400\nAddedScoreText: +150\n", output);
+        Assert.Contains("ScoreText: 400\nAddedScoreText: +200\n", output);
     }
 
     [Fact]

@@ -45,4 +45,12 @@ look");
         Assert.Equal(4, last.Split("Songpyeon at").Length - 1);
         Assert.EndsWith("TimeText: 00:48\nScoreText: 점수 : 2\n", output);
     }
+
+    [Fact]
+    public void TheRoundEndsAtZeroAndNoMoreCakesFall()
+    {
+        string output = Host.Play("SongpyeonEating", "wait 66\nlook\nwait 3\nwhere Songpyeon");
+        Assert.Contains("> look\nTimeText: 00:00\n", output);
+        Assert.EndsWith("error: no active object Songpyeon\n", output);
+    }
 }

@@ -70,6 +70,19 @@ look");
     }
 
     [Fact]
+    public void ShoesLeaveFromTheSpawnPointWhereverTheCameraIs()
+    {
+        const string jump = "click OnStartButton\nhold RightArrow 0.5\npress Space\nwhere Shoes";
+        string overlayLike = Host.Play("SwingJump", jump);
+        var host = new HostSession("SwingJump");
+        Object.FindObjectOfType<UICamera>().transform.position = new Vector3(0, 0, -10);
+        string output = host.Run(jump);
+        host.Dispose();
+        Assert.EndsWith("> where Shoes\nShoes at (0.35, 98.04) size (60, 40) sprite Shoes\n", overlayLike);
+        Assert.Equal(overlayLike.Substring(overlayLike.LastIndexOf("> where")), output.Substring(output.LastIndexOf("> where")));
+    }
+
+    [Fact]
     public void UICameraFollowsItsTargetUpwardOnlyAndResets()
     {
         var host = new Host("SwingJump");

@@ -72,6 +72,22 @@ look";
     }
 
     [Fact]
+    public void StartWorksWhenThePlayPanelIsSavedHidden()
+    {
+        HostSession.BuildWithHidden("Weeding", "GamePlay");
+        UnityEngine.Object.FindObjectOfType<Weeding.GameManaager>().OnStartButton();
+        Assert.Equal("1단계", HostSession.TextOf("StageText"));
+    }
+
+    [Fact]
+    public void ReturnInTheSecondAfterTheLastCutClearsTheStageOnce()
+    {
+        string commands = TenCuts.Substring(0, TenCuts.IndexOf("where Count10"));
+        string output = Host.Play("Weeding", commands + "press Return\nclick OnNextStepButton\nwait 1.5\nlook");
+        Assert.EndsWith("> look\nStageText: 2단계\nTimeText: 02 : 58\n[OnHomeButton]\n", output);
+    }
+
+    [Fact]
     public void ReturnClearsStagesOfTenTwentyAndThirtyUpToTheResult()
     {
         string output = Host.Play("Weeding", @"

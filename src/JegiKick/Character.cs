@@ -22,7 +22,7 @@ namespace JegiKick
         /// </summary>
         private const float KICK_CHECK_TIME = 0.3f; // 애니메이션 시간에 맞춰 조정
 
-        void Start()
+        void Awake()
         {
             animator = GetComponent<Animator>();
             rectTransform = GetComponent<RectTransform>();

@@ -174,8 +174,8 @@ namespace Neolttwigi
             // and the streak starts over.
             if(consecutiveSuccesses >= 5)
             {
-                addedScore += 100; // “©∆º±Ó¡ˆ ¿˚øÎ
-                score += addedScore;
+                addedScore += 150; // “©∆º±Ó¡ˆ ¿˚øÎ
+                score += 150;
                 consecutiveSuccesses = 0; 
             }
             UpdateScoreText(addedScore);

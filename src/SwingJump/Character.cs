@@ -124,7 +124,7 @@ namespace SwingJump
                 Vector2 localPoint;
                 RectTransformUtility.ScreenPointToLocalPointInRectangle(
                     canvas.transform as RectTransform, 
-                    spawnPoint.position, 
+                    RectTransformUtility.WorldToScreenPoint(canvas.worldCamera, spawnPoint.position), 
                     canvas.worldCamera, 
                     out localPoint
                 );

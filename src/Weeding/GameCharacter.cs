@@ -21,7 +21,7 @@ namespace Weeding
     private List<GameObject> currentWeeds = new List<GameObject>();
 
 
-    void Start()
+    void Awake()
     {
       // RectTransform 컴포넌트 가져오기
       characterRect = GetComponent<RectTransform>();

@@ -90,6 +90,7 @@ namespace Weeding
             // Stops any spawn routine left from the previous stage before starting a new one, so
             // two spawners never run at once.
             StopAllCoroutines();
+            CancelInvoke();
             StartCoroutine(SpawnWeedRoutine());
         }
         void SetTimeText()
@@ -215,6 +216,7 @@ namespace Weeding
         {
             character.SetMoveable(false);
             StopAllCoroutines();
+            CancelInvoke();
             // Adds the time used in this stage; clearing with 130 seconds left adds 50.
             totalSuccessTime += 180 - timer;
             resultPanel.SetShow(currentStage, true);
@@ -223,6 +225,7 @@ namespace Weeding
         {
             character.SetMoveable(false);
             StopAllCoroutines();
+            CancelInvoke();
             resultPanel.SetShow(currentStage, false);
         }
         void StartNextStage()
