@@ -74,10 +74,9 @@ look");
     {
         const string jump = "click OnStartButton\nhold RightArrow 0.5\npress Space\nwhere Shoes";
         string overlayLike = Host.Play("SwingJump", jump);
-        var host = new HostSession("SwingJump");
+        using var session = new HostSession("SwingJump");
         Object.FindObjectOfType<UICamera>().transform.position = new Vector3(0, 0, -10);
-        string output = host.Run(jump);
-        host.Dispose();
+        string output = session.Run(jump);
         Assert.EndsWith("> where Shoes\nShoes at (0.35, 98.04) size (60, 40) sprite Shoes\n", overlayLike);
         Assert.Equal(overlayLike.Substring(overlayLike.LastIndexOf("> where")), output.Substring(output.LastIndexOf("> where")));
     }
